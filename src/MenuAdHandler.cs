@@ -1,0 +1,55 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MenuAdHandler : MonoBehaviour
+{
+	private static MenuAdHandler _instance;
+    public static MenuAdHandler Instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                _instance = FindObjectOfType<MenuAdHandler>();
+            }
+
+            return _instance;
+        }
+    }
+
+    [Header("Menu Ad Components")]
+    public Image menuAdBg;
+
+    void Awake()
+    {
+    	// Cache before hiding: FindObjectOfType skips inactive objects, so the getter could not
+    	// find this one once Disable runs.
+    	_instance = this;
+        Disable();
+    }
+
+    public void Enable(Texture2D tex)
+    {
+        menuAdBg.sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), Vector2.zero);
+        gameObject.SetActive(true);
+    }
+
+    public void Disable()
+    {
+        gameObject.SetActive(false);
+    }
+
+    public void Close()
+    {
+    	Disable();
+    	// Started on AdsManager because this object has just been deactivated and can no longer
+    	// run coroutines.
+    	AdsManager.Instance.StartCoroutine(AdsManager.Instance.LoadNextLevel(AdsManager.Instance.nextSceneLoadingDelay));
+    }
+
+    public void ClickOnAd()
+    {
+    	Application.OpenURL(AdsManager.Instance.menuAdMarketUrl);
+    	Close();
+    }
+}
