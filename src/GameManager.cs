@@ -205,6 +205,7 @@ public class GameManager : MonoBehaviour
 		string db = Level.Substring(5);
 		CurrentLevel = int.Parse(db);
 		StaticVariables._currentLevel=CurrentLevel;
+		StaticVariables._levelSelected=CurrentLevel;
 		StaticVariables._nextLevel=CurrentLevel+1;
 		Debug.Log("Curr Level Is _"+CurrentLevel);
 	}

@@ -249,6 +249,19 @@ public class MenuManager : MonoBehaviour {
 		adsfree.gameObject.SetActive (false);
 	}
 	/// <summary>
+	/// Carousel arrows: the new shark goes into _sharkNumber before ChangeShark runs.
+	/// </summary>
+	public void NextButton () {
+		_sharkNumber++ ;
+		_buttonPressed = true ;
+		ChangeShark(1);
+	}
+	public void PrevButton () {
+		_sharkNumber-- ;
+		_buttonPressed = true ;
+		ChangeShark(0);
+	}
+	/// <summary>
 	/// Main menu screen. The shark models are hidden after 1 s, giving the leaving pages time to
 	/// move out first.
 	/// </summary>
@@ -805,15 +818,18 @@ public class MenuManager : MonoBehaviour {
 	
 	public void RateGameNow()
 	{
+		mg_showRateMe.SetActive(true);
 	}
 	public void RateYes()
 	{
-		
+		mg_showRateMe.SetActive(false);
+		Application.OpenURL("market://details?id=com.example.sharkgame");
+		PlayerPrefs.SetString(SharkGameEnum._ratedGame,"true");
 	}
 	public void RateNo()
 	{
-		
-		
+		mg_showRateMe.SetActive(false);
+		StaticVariables.sv_noRate = true;
 	}
 	#region Checks
 	public void CheckShark()
