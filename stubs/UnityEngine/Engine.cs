@@ -24,7 +24,7 @@ namespace UnityEngine
 		internal static string pending;
 		internal static double now;
 		internal static int frame;
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
 		/// <summary>
 		/// Unloads everything, kept objects too, and opens the PlayerPrefs file at prefsPath.
@@ -134,11 +134,11 @@ namespace UnityEngine
 		{
 			Type type = target.GetType();
 			MethodInfo method;
-			if (!methods.TryGetValue(type.FullName + "." + name, out method))
+			if (!methods.TryGetValue((type, name), out method))
 			{
 				for (Type t = type; t != null && method == null; t = t.BaseType)
 					method = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-				methods[type.FullName + "." + name] = method;
+				methods[(type, name)] = method;
 			}
 			try
 			{

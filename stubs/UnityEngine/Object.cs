@@ -263,7 +263,7 @@ namespace UnityEngine
 		{
 			foreach (KeyValuePair<string, double> call in invokes.ToArray())
 			{
-				if (Engine.now >= call.Value - Engine.Slack && !Dead)
+				if (Engine.now >= call.Value - Engine.Slack)
 				{
 					invokes.Remove(call);
 					Engine.Call(this, call.Key);
