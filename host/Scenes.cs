@@ -60,12 +60,14 @@ public static class Scenes
 		menu._bubblePanel.AddComponent<Renderer>();
 		foreach (GameObject shark in menu._sharkVisible)
 			shark.AddComponent<Renderer>();
-		foreach (UIparent page in new[] { menu._sharkDisplay, menu._sharkSelection, menu._shark1, menu._shark2, menu._shark3, menu._shark4, menu._shark5 })
+		// MenuUI and SharkSelection each move in their own page.
+		foreach (UIparent page in new[] { menu._menuPage, menu._playGame, menu._settingsPage, menu._storePage, menu._sharkDisplay,
+			menu._sharkSelection, menu._shark1, menu._shark2, menu._shark3, menu._shark4, menu._shark5 })
 			page.gameObject.SetActive(false);
 		menu.mg_showSharkBuy.SetActive(false);
 		menu.mg_showRateMe.SetActive(false);
 		Wired<Store_Integer>("Store");
-		Wired<MenuAdHandler>("MenuAd");
+		Wired<MenuAdHandler>("MenuAd").gameObject.AddComponent<GUITexture>();
 	}
 
 	/// <summary>
@@ -99,6 +101,7 @@ public static class Scenes
 		game.Btn_Video.AddComponent<Animator>();
 		Wired<Controller>("Shark")._levelFail.SetActive(false);
 		new GameObject("TimeManager").AddComponent<TimeManager>().levelTime = 120;
+		new GameObject("GameManagerUW").AddComponent<GameManagerUW>();
 		Wired<PopUpScript>("RevivePopUp").gameObject.AddComponent<GUITexture>();
 	}
 

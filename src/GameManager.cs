@@ -131,6 +131,7 @@ public class GameManager : MonoBehaviour
 		else
 		{
 			LevelTarget=StaticVariables._presentKillTask;
+			StaticVariables._retryMission=false;
 		}
 
 		TargetRef=LevelTarget;

@@ -50,6 +50,7 @@ public class LevelFail : MonoBehaviour
 			if(RetryButton.GetScreenRect().Contains(Input.mousePosition))
 			{
 				// Retry depends on the "Level" pref holding the number of the level just played.
+				StaticVariables._retryMission = true;
 				Application.LoadLevel("Level"+PlayerPrefs.GetInt("Level").ToString());
 			}
 			if(Home.GetScreenRect().Contains(Input.mousePosition))

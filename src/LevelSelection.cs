@@ -121,6 +121,7 @@ public class LevelSelection : MonoBehaviour
 			}
 			if(Back.GetScreenRect().Contains(Input.mousePosition))
 			{
+				StaticVariables._goToMenu = "SharkSelection";
 				Application.LoadLevel("SharkSelection");
 			}
 		}

@@ -124,10 +124,10 @@ public class MyAdsManager : MonoBehaviour
 
 	public void UnlockAll_Levels()
 	{
-		// Fixed targets of 50 levels and 5 islands. Five islands also stops CheckRate and
-		// CheckShare from offering the unlock dialog.
-		PlayerPrefs.SetInt(MyGamePrefs.UnlockedLevels, 50);
+		// Both keys are "LevelsUnlocked", so the 50 is written last and stands. At 5 or more,
+		// CheckRate and CheckShare also stop offering the unlock dialog.
 		PlayerPrefs.SetInt(SharkGameEnum._islandUnlocked,5);
+		PlayerPrefs.SetInt(MyGamePrefs.UnlockedLevels, 50);
 		CheckInAppBtns();
 	}
 

@@ -19,7 +19,7 @@ public class Store_Integer : MonoBehaviour
 		if (PlayerPrefs.GetString("NoAdsRequired") == "success")
 			Btn_NoAds.SetActive(false);
 		Btn_AllSharks.UnlockCheck();
-		if (PlayerPrefs.GetInt(SharkGameEnum._islandUnlocked) >= 5)
+		if (PlayerPrefs.GetInt(SharkGameEnum._islandUnlocked) >= 15)
 			Btn_AllLevels.SetActive(false);
 	}
 }

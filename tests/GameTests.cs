@@ -248,6 +248,9 @@ public class GameTests
 		Assert.Equal(2, PlayerPrefs.GetInt("Level"));
 
 		Assert.Equal("SharkSelection", Press("LevelSelection", "Back"));
+		Engine.Run(Scenes.Settle);
+		Assert.True(MenuManager._menuMgr._sharkSelection.gameObject.activeSelf);
+		Assert.False(MenuManager._menuMgr._menuPage.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -422,11 +425,19 @@ public class GameTests
 	}
 
 	[Fact]
-	public void LevelFailScreen_RetryReloadsTheSavedLevel_HomeGoesToTheMenu()
+	public void LevelFailScreen_RetryReloadsTheFailedLevelWithItsTarget_HomeGoesToTheMenu()
 	{
 		Launch();
-		PlayerPrefs.SetInt("Level", 7);
+		GameManager game = Play("Level7");
+		game.LevelHasFailed();
+		int target = game.LevelTarget;
 		Assert.Equal("Level7", Press("LevelFail", "RetryButton"));
+		Engine.Run(Scenes.Settle);
+		Assert.Equal(target, GameManager._gameManagerScript.LevelTarget);
+		// The next start is fresh: it rolls, and a roll raises the ceiling.
+		StaticVariables._limitInc = 10;
+		Play("Level7");
+		Assert.Equal(11, StaticVariables._limitInc);
 		Assert.Equal("SharkMenu", Press("LevelFail", "Home"));
 	}
 
@@ -447,6 +458,8 @@ public class GameTests
 		Assert.False(store.Btn_NoAds.activeSelf);
 		Assert.False(menu.adsfree.activeSelf);
 
+		// Level 15 still locked: the all-levels offer stays.
+		PlayerPrefs.SetInt(SharkGameEnum._islandUnlocked, 14);
 		ads.InAppSucces(1);
 		Assert.All(SharkGameEnum._sharkBought, key => Assert.Equal(1, PlayerPrefs.GetInt(key)));
 		Assert.False(store.Btn_AllSharks.gameObject.activeSelf);
@@ -455,8 +468,11 @@ public class GameTests
 		Assert.False(menu.mscript_checkSharks.gameObject.activeSelf);
 
 		ads.InAppSucces(2);
-		Assert.Equal(5, PlayerPrefs.GetInt(SharkGameEnum._islandUnlocked));
 		Assert.False(store.Btn_AllLevels.activeSelf);
+		Load("LevelSelection");
+		for (int i = 0; i < 14; i++)
+			Program.Tap("NextButton");
+		Assert.False(UnityEngine.Object.FindObjectOfType<LevelSelection>().LevelLock.enabled);
 
 		ads.InAppPacks_Succes(2000);
 		Assert.Equal(2000, ads.Get_Coins());
@@ -512,7 +528,7 @@ public class GameTests
 	{
 		Launch();
 		Play("Level1");
-		GameManagerUW underwater = new GameObject("GameManagerUW").AddComponent<GameManagerUW>();
+		GameManagerUW underwater = GameManagerUW._gameMgrUW;
 		PopUpScript.myScript.gameObject.SetActive(true);
 		MyAdsManager.myScript.VideoSucces_ResumeGame_Life();
 		Assert.Equal(1, underwater.Lives);
