@@ -91,6 +91,7 @@ public class GameManager : MonoBehaviour
 			if(StaticVariables._presentKillTask>=12)
 			{
 				StaticVariables._presentKillTask=3;
+				_prevTask=3;
 			}
 
 			// Each level 2 to 5 restarts from its own floor when the carried task is 3 or less,

@@ -714,13 +714,11 @@ public class MenuManager : MonoBehaviour {
 		iTween.FadeTo(_notEnoughMoney.gameObject , iTween.Hash("alpha" , 0 ,
 		                                                       "time" , 0.5f ,
 		                                                       "delay" , 0.2f ,
-		                                                       "easetype" , iTween.EaseType.spring ,
-		                                                       "Oncomplete" , "PopUpClose" , "OnCompleteTarget" , this.gameObject));
+		                                                       "easetype" , iTween.EaseType.spring));
 		iTween.FadeTo(_sharkBougt.gameObject , iTween.Hash("alpha" , 0 ,
 		                                                   "time" , 0.5f ,
 		                                                   "delay" , 0.2f ,
-		                                                   "easetype" , iTween.EaseType.spring ,
-		                                                   "Oncomplete" , "PopUpClose" , "OnCompleteTarget" , this.gameObject));
+		                                                   "easetype" , iTween.EaseType.spring));
 	}
 	
 	/// <summary>

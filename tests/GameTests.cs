@@ -170,8 +170,10 @@ public class GameTests
 		MenuManager menu = MenuManager._menuMgr;
 		PlayerPrefs.SetInt(SharkGameEnum._inGameCash, 4999);
 		menu.BuyShark(2);
-		Engine.Run(0.2f);
-		Assert.True(menu._notEnoughMoney.color.a > 0);
+		Engine.Run(0.6f);
+		Assert.Equal(1, menu._notEnoughMoney.color.a);
+		Engine.Run(1);
+		Assert.Equal(0, menu._notEnoughMoney.color.a);
 		Assert.Equal(0, PlayerPrefs.GetInt(SharkGameEnum._sharkBought[0]));
 		Assert.Equal(4999, PlayerPrefs.GetInt(SharkGameEnum._inGameCash));
 
@@ -266,6 +268,10 @@ public class GameTests
 		Load("SharkMenu");
 		StaticVariables._limitInc = 3;
 		Assert.InRange(Play("Level1").LevelTarget, 1, 2);
+
+		// After level 5's target of 12 or more, level 2 starts again from its own floor.
+		Play("Level5");
+		Assert.InRange(Play("Level2").LevelTarget, 3, 4);
 	}
 
 	[Fact]
