@@ -118,7 +118,7 @@ public class GameManager : MonoBehaviour
 			}
 			Debug.Log("Count :" +_prevTask+":::::"+StaticVariables._limitInc);
 			// Random.Range(int,int) excludes the upper bound, so floor 6 and ceiling 8 give 6 or
-			// 7. The post-increment changes only the local copy.
+			// 7. The post-increment only leaves _prevTask one up; the next Start copies it afresh.
 			LevelTarget = UnityEngine.Random.Range(_prevTask++, StaticVariables._limitInc);
 			// The ceiling grows by one per fresh start and stops growing once it reaches 15.
 			if(StaticVariables._limitInc<15)
@@ -204,8 +204,7 @@ public class GameManager : MonoBehaviour
 		string Level = Application.loadedLevelName;
 		// Expects scene names shaped "LevelN", e.g. "Level12" gives 12; any other shape makes
 		// int.Parse throw.
-		string db = Level.Substring(5);
-		CurrentLevel = int.Parse(db);
+		CurrentLevel = int.Parse(Level.Substring(5));
 		StaticVariables._currentLevel=CurrentLevel;
 		StaticVariables._levelSelected=CurrentLevel;
 		StaticVariables._nextLevel=CurrentLevel+1;
@@ -228,9 +227,7 @@ public class GameManager : MonoBehaviour
 
 	void OnGUI()
 	{
-		string Counter = TargetsFinished.ToString() + "/" + LevelTarget.ToString();
-		
-		CounterText.text = Counter;
+		CounterText.text = TargetsFinished.ToString() + "/" + LevelTarget.ToString();
 	}
 	
 	void GuiTextureSizer (GUITexture guitextureName,float textureWidth,float textureHeight)
@@ -249,7 +246,7 @@ public class GameManager : MonoBehaviour
 		}
 		// The integer Range gives 4 or 5, so the bonus is 40 or 50 per level, e.g. level 3 gives
 		// 120 or 150.
-		Bonus=CurrentLevel*10*Mathf.RoundToInt(UnityEngine.Random.Range(4,6));
+		Bonus=CurrentLevel*10*UnityEngine.Random.Range(4,6);
 		
 		PlayerPrefs.SetInt("TotalScore", (PlayerPrefs.GetInt("TotalScore") + PlayerPrefs.GetInt("LevelScore") + Bonus));
 		

@@ -24,7 +24,7 @@ public class LevelComplete : MonoBehaviour
 		NextLevel = CurrentLevel + 1;
 		
 		// Same formula as GameManager: 40 or 50 bonus per level number.
-		Bonus=CurrentLevel*10*Mathf.RoundToInt(UnityEngine.Random.Range(4,6));
+		Bonus=CurrentLevel*10*UnityEngine.Random.Range(4,6);
 		
 		PlayerPrefs.SetInt("TotalScore", (PlayerPrefs.GetInt("TotalScore") + PlayerPrefs.GetInt("LevelScore") + Bonus));
 		
