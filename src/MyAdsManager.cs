@@ -307,13 +307,13 @@ public class MyAdsManager : MonoBehaviour
 	{
         if (MenuManager._menuMgr!=null)
         {
-            string _tempString = MenuManager._menuMgr.watchSuccess();
+            string _videosLeft = MenuManager._menuMgr.watchSuccess();
             // watchSuccess returns "0" once the shark is unlocked. Otherwise it returns the number
             // of videos still needed.
-            if (_tempString == "0")
+            if (_videosLeft == "0")
                 ShowToastMsg("Congratulations Shark is Unlocked..! Play with more Shark..!");
             else
-                ShowToastMsg("Watch " + _tempString + " more video's to Unlock the Shark");
+                ShowToastMsg("Watch " + _videosLeft + " more video's to Unlock the Shark");
         }
 	}
 	public void VideoSucces_ResumeGame_Time()
